@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="无刷新级联.LoadUseDepart" %>
