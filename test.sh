@@ -1,7 +1,7 @@
 #!/bin/bash
 # Builds and starts the site, then checks both pages against App_Data/Database.sql.
 cd "$(dirname "$0")"
-dotnet build src/3_9/ajax/_____/_____ && npm install --no-save jsdom@29 || exit 1
+dotnet build src/无刷新级联 && npm install --no-save jsdom@29 || exit 1
 ./start.sh &
 trap 'kill $!' EXIT
 url=http://127.0.0.1:8080
